@@ -244,7 +244,7 @@ public class HumanTurnCockpit : MonoBehaviour
                 else if (0 <= focusShipID && focusShipID <= 3)
                 {
                     int[] shipPosition = myGameStateManager.myGameStates.shipPosition;
-                    int[] adjacentSeaGrids = myGameStateManager.GetAdjacentSeaGrids(shipPosition[focusShipID]);
+                    int[] adjacentSeaGrids = myGameStateManager.GetAdjacentSeaGrids(shipPosition[focusShipID]).ToArray();
                     foreach (int i in adjacentSeaGrids)
                     {
                         if (myCollider2D.name == "SeaGrid" + i)

@@ -72,7 +72,7 @@ public class YATAGARASUCockpit : MonoBehaviour
                 if (leftMoveNum > 0)
                 {
                     int[] mineTilePosition = myHumanTurnCockpit.myGameStateManager.myGameStates.mineTilePosition;
-                    int[] adjacentSeaGrids = myHumanTurnCockpit.myGameStateManager.GetAdjacentSeaGrids(mineTilePosition[selectedMineTileID]);
+                    int[] adjacentSeaGrids = myHumanTurnCockpit.myGameStateManager.GetAdjacentSeaGrids(mineTilePosition[selectedMineTileID]).ToArray();
                     foreach (int i in adjacentSeaGrids)
                     {
                         if (selectGridName == "SeaGrid" + i)

@@ -116,7 +116,7 @@ public class KANNAICockpit : MonoBehaviour
                 else if (phase == 1)
                 {
                     int[] temporaryMineTilePosition = myHumanTurnCockpit.myGameStateManager.myGameStates.mineTilePosition;
-                    int[] newPosCanditate = myHumanTurnCockpit.myGameStateManager.GetAdjacentSeaGrids(temporaryMineTilePosition[selectMineID]);
+                    int[] newPosCanditate = myHumanTurnCockpit.myGameStateManager.GetAdjacentSeaGrids(temporaryMineTilePosition[selectMineID]).ToArray();
                     foreach (int newPos in newPosCanditate)
                     {
                         if (selectedObjName == "SeaGrid" + newPos)
