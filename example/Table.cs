@@ -134,7 +134,8 @@ public class Table
             myShownTexts.TryGetValue(text, out string before);
             if (value != before)
             {
-                bool added = !string.IsNullOrEmpty(before) && value.StartsWith(before);
+                // a text that gained lines (the log) prints only the new ones
+                bool added = !string.IsNullOrEmpty(before) && value.StartsWith(before + " / ");
                 changed.Append(TextName(text) + (added ? " += " + value.Substring(before.Length) : ": " + value) + "\n");
                 myShownTexts[text] = value;
             }

@@ -1,0 +1,62 @@
+using System.Linq;
+using Xunit;
+
+public class StartTests
+{
+    [Fact]
+    public void StartButtonDealsTheGameAndSendsEveryClientToTheGameUI()
+    {
+        Table table = TableHelpers.Start(mines: 2, floods: 1, leviath: 1);
+        GameStates state = table.Manager.myGameStates;
+
+        Assert.Equal(new[] { "Bob", "Alice", "Carol", "", "" }, state.memberName);
+        Assert.Equal(new[] { 2, 1, 3, -1, -1 }, state.memberID);
+        Assert.Equal(new[] { 5, 1, 0, 2, 0, 1, 0, 2 }, state.turnOrder.Take(8));
+        Assert.Equal(new[] { 0, 4, 10, 14 }, state.shipPosition);
+        Assert.Equal(new[] { 20, 12, 0, 0, 0, 0, 0, 0, 0, 0 }, state.mineTilePosition);
+        int flooded = System.Array.IndexOf(state.landFlooded, true);
+        Assert.Single(state.landFlooded, true);
+        Assert.Equal(31, state.LeveeTilePosition[flooded]);
+        Assert.Equal(new[] { 11, 12, 13, 14 }, state.LeveeTilePosition.Where(p => p != 31).OrderBy(p => p));
+        Assert.Equal(new[] { 51, 52, 61, 62 }, state.cardPosition.Where(p => p > 50 && p < 100).OrderBy(p => p));
+        Assert.Equal(31, state.cardPosition.Count(p => p > 100));
+        Assert.Equal("残31枚", table.Text("GameUI/DeckLeftNum"));
+        Assert.Equal("x8", table.Text("GameUI/MineStandbyNum"));
+        Assert.True(table.Scene.GameUI.activeSelf);
+        Assert.False(table.Scene.RoomUI.activeSelf);
+
+        // Alice's screen (a human's) opens no cockpit; only the Leviath's opens the first turn
+        Assert.Null(table.Manager.myTurnCockpit);
+        Assert.Contains("LeviathFirstTurnCockpit(Clone)/ToDoExplain: レヴィアスの初期位置", table.Play("as Bob"));
+        Assert.DoesNotContain("Cockpit", table.Play("as Carol"));
+        Assert.DoesNotContain("Cockpit(Clone)", table.Run("screen"));
+    }
+
+    [Fact]
+    public void EachScreenShowsWhatItsSeatMaySee()
+    {
+        Table table = TableHelpers.AtBobsTurn();
+        Assert.Equal("Bob [BoldAndItalic]", table.Text("PlayerBoard1/PlayerName1"));
+        Assert.EndsWith("up", table.Piece("LeviathIcon"));
+        Assert.Contains("(-5.20, 0.00, -1.00)", table.Piece("LeviathIcon"));
+        Assert.All(Enumerable.Range(0, 5), i => Assert.EndsWith("down", table.Piece("LeveeTile" + i)));
+
+        table.Play("as Bob");
+        string hidden = table.Piece("LeviathIcon");
+        Assert.EndsWith("down", hidden);
+        Assert.All(Enumerable.Range(0, 5), i => Assert.EndsWith("up", table.Piece("LeveeTile" + i)));
+        GameStates state = table.Manager.myGameStates;
+        for (int card = 0; card < state.cardPosition.Length; card++)
+        {
+            if (state.cardPosition[card] > 50 && state.cardPosition[card] < 55)
+                Assert.EndsWith("up", table.Piece(table.Manager.GetCardName(card)));
+            if (state.cardPosition[card] > 60 && state.cardPosition[card] < 65)
+                Assert.EndsWith("down", table.Piece(table.Manager.GetCardName(card)));
+        }
+
+        // the icon tells nothing of where the Leviath is
+        table.Manager.myGameStates.leviathPosition = 31;
+        table.Play("as Bob");
+        Assert.Equal(hidden, table.Piece("LeviathIcon"));
+    }
+}
