@@ -22,12 +22,20 @@ static class TableHelpers
         return table;
     }
 
-    public static string Play(this Table table, params string[] commands) =>
-        string.Concat(commands.Select(table.Run));
+    // no script may throw on the way
+    public static string Play(this Table table, params string[] commands)
+    {
+        string said = string.Concat(commands.Select(table.Run));
+        Assert.DoesNotContain("error: ", said);
+        return said;
+    }
 
     // "NAME (x, y, z) xSCALE up|down" as the screen shows it
     public static string Piece(this Table table, string name) =>
         table.Run("screen").Split('\n').Single(line => line.StartsWith(name + " ("));
+
+    public static string Position(this Table table, string name) =>
+        table.Piece(name).Substring(name.Length + 1).Split(" x")[0];
 
     public static string Text(this Table table, string name) =>
         table.Run("screen").Split('\n').Last(line => line.StartsWith(name + ": ")).Substring(name.Length + 2);
