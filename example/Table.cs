@@ -136,7 +136,7 @@ public class Table
             {
                 // a text that gained lines (the log) prints only the new ones
                 bool added = !string.IsNullOrEmpty(before) && value.StartsWith(before + " / ");
-                changed.Append(TextName(text) + (added ? " += " + value.Substring(before.Length) : ": " + value) + "\n");
+                changed.Append(TextName(text) + (added ? " += " + value.Substring(before.Length + 3) : ": " + value) + "\n");
                 myShownTexts[text] = value;
             }
         }
