@@ -68,13 +68,21 @@ public class IntervalAndEndTests
         Assert.Contains("LeviathAwakeningTurnCockpit(Clone)/ToDoExplain: 覚醒能力カードを引いてください", table.Play("as Alice"));
     }
 
+    // Bob's ship on the grid lays a standby mine there with the ultrasonic mine card
+    static Table BobLaysAMineOn(int grid, int minedBefore = 20)
+    {
+        Table table = TableHelpers.AtBobsTurn();
+        table.Manager.myGameStates.mineTilePosition[0] = minedBefore;
+        table.Manager.myGameStates.shipPosition[1] = grid;
+        table.Manager.myGameStates.cardPosition[6] = 53;
+        table.Play("as Bob", "click Day1KANNAI", "press UseCardButton", "click SeaGrid" + grid, "press ConfirmButton");
+        return table;
+    }
+
     [Fact]
     public void ALeviathOnAMineGetsTheOnMineTurnFirst()
     {
-        Table table = TableHelpers.AtBobsTurn();
-        table.Manager.myGameStates.shipPosition[1] = 29;
-        table.Manager.myGameStates.cardPosition[6] = 53;
-        table.Play("as Bob", "click Day1KANNAI", "press UseCardButton", "click SeaGrid29", "press ConfirmButton");
+        Table table = BobLaysAMineOn(29);
         GameStates state = table.Manager.myGameStates;
         Assert.Equal(new[] { 6, 0 }, state.turnOrder.Take(2));
         Assert.EndsWith("\n29にレヴィアスを確認", state.LogText);
@@ -99,27 +107,14 @@ public class IntervalAndEndTests
     [Fact]
     public void MinesOnEveryAdjacentGridCaptureTheLeviath()
     {
-        Table table = TableHelpers.AtBobsTurn();
-        table.Manager.myGameStates.mineTilePosition[0] = 28;
-        table.Manager.myGameStates.shipPosition[1] = 30;
-        table.Manager.myGameStates.cardPosition[6] = 53;
-        table.Play("as Bob", "click Day1KANNAI", "press UseCardButton", "click SeaGrid30", "press ConfirmButton");
+        Table table = BobLaysAMineOn(30, minedBefore: 28);
         AssertEnded(table, "人類 勝利", "捕獲完了");
-    }
-
-    static Table LeviathsTurn(Action<GameStateManager> arrange)
-    {
-        Table table = TableHelpers.AtBobsTurn(floods: 0);
-        table.Manager.myGameStates.turnOrder.Pop();
-        arrange(table.Manager);
-        table.Play("as Alice");
-        return table;
     }
 
     [Fact]
     public void FourFloodedLandsSinkTheBase()
     {
-        Table table = LeviathsTurn(m =>
+        Table table = TableHelpers.LeviathsTurn(m =>
         {
             m.myGameStates.landFlooded = new[] { true, true, true, false, false };
             m.myGameStates.leviathPosition = 25;
@@ -129,16 +124,22 @@ public class IntervalAndEndTests
         AssertEnded(table, "レヴィアス 勝利", "基地沈没");
     }
 
-    [Fact]
-    public void NoShipAtSeaEndsTheGame()
+    // the Leviath preys on the last ship at sea
+    static Table LastShipPreyedOn()
     {
-        Table table = LeviathsTurn(m =>
+        Table table = TableHelpers.LeviathsTurn(m =>
         {
             m.myGameStates.shipPosition = new[] { 0, 0, 0, 14 };
             m.myGameStates.leviathPosition = 13;
         });
         table.Play("press PredateButton", "click SeaGrid14", "press ConfirmButton");
-        AssertEnded(table, "レヴィアス 勝利", "全滅");
+        return table;
+    }
+
+    [Fact]
+    public void NoShipAtSeaEndsTheGame()
+    {
+        AssertEnded(LastShipPreyedOn(), "レヴィアス 勝利", "全滅");
     }
 
     [Fact]
@@ -158,12 +159,8 @@ public class IntervalAndEndTests
     [Fact]
     public void AClickOnTheEndCanvasReturnsToTheRoomForANewGame()
     {
-        Table table = LeviathsTurn(m =>
-        {
-            m.myGameStates.shipPosition = new[] { 0, 0, 0, 14 };
-            m.myGameStates.leviathPosition = 13;
-        });
-        table.Play("press PredateButton", "click SeaGrid14", "press ConfirmButton", "click GameEndCanvas");
+        Table table = LastShipPreyedOn();
+        table.Play("click GameEndCanvas");
         Assert.True(table.Scene.RoomUI.activeSelf);
         Assert.False(table.Scene.GameUI.activeSelf);
         Assert.DoesNotContain("GameEndCanvas/", table.Run("screen"));

@@ -4,16 +4,6 @@ using Xunit;
 
 public class LeviathTurnTests
 {
-    // the Leviath's normal turn at Alice's screen, in a position arranged as a game could have it
-    static Table LeviathsTurn(Action<GameStateManager> arrange, int floods = 0)
-    {
-        Table table = TableHelpers.AtBobsTurn(floods: floods);
-        table.Manager.myGameStates.turnOrder.Pop();
-        arrange(table.Manager);
-        table.Play("as Alice");
-        return table;
-    }
-
     static string Explain(Table table, string cockpit = "LeviathNormalTurnCockpit") => table.Text(cockpit + "(Clone)/ToDoExplain");
 
     // the card goes on top of the awakening pile (the highest place among 51-65 is drawn first)
@@ -46,7 +36,7 @@ public class LeviathTurnTests
     [InlineData(6, 7)]
     public void HidingGainsTwoEnergyUpToSeven(int energy, int after)
     {
-        Table table = LeviathsTurn(m => m.myGameStates.leviathEnergy = energy);
+        Table table = TableHelpers.LeviathsTurn(m => m.myGameStates.leviathEnergy = energy);
         table.Play("press HideoutButton");
         Assert.Equal(after, table.Manager.myGameStates.leviathEnergy);
         table.Play("press ResetButton");
@@ -60,7 +50,7 @@ public class LeviathTurnTests
     [Fact]
     public void PredationSendsAShipNextToTheLeviathBackToPort()
     {
-        Table table = LeviathsTurn(m => m.myGameStates.leviathPosition = 13);
+        Table table = TableHelpers.LeviathsTurn(m => m.myGameStates.leviathPosition = 13);
         table.Play("press PredateButton", "click SeaGrid10", "click SeaGrid14", "press ConfirmButton");
         GameStates state = table.Manager.myGameStates;
         Assert.Equal(new[] { 0, 4, 10, 0 }, state.shipPosition);
@@ -71,7 +61,7 @@ public class LeviathTurnTests
     [Fact]
     public void MovingTakesUpToThreeStepsAroundMinesForTwoEnergy()
     {
-        Table table = LeviathsTurn(m => m.myGameStates.leviathEnergy = 4);
+        Table table = TableHelpers.LeviathsTurn(m => m.myGameStates.leviathEnergy = 4);
         table.Play("press MoveButton", "click SeaGrid28", "click SeaGrid20", "click SeaGrid27", "click SeaGrid26", "click SeaGrid18");
         Assert.Equal(26, table.Manager.myGameStates.leviathPosition);
         Assert.Equal("行動を確定してください", Explain(table));
@@ -86,7 +76,7 @@ public class LeviathTurnTests
     [InlineData(41, false, 31, "\nA地点への津波を堤防が防いだ")]
     public void TsunamiFloodsTheLandUnlessItsBuiltLeveeStopsIt(int levee, bool flooded, int leveeAfter, string log)
     {
-        Table table = LeviathsTurn(m => { m.myGameStates.leviathPosition = 21; m.myGameStates.leviathEnergy = 3; m.myGameStates.LeveeTilePosition[0] = levee; });
+        Table table = TableHelpers.LeviathsTurn(m => { m.myGameStates.leviathPosition = 21; m.myGameStates.leviathEnergy = 3; m.myGameStates.LeveeTilePosition[0] = levee; });
         table.Play("press TsunamiButton", "click LandGrid2", "click LandGrid0");
         GameStates state = table.Manager.myGameStates;
         Assert.Equal(flooded, state.landFlooded[0]);
@@ -99,11 +89,11 @@ public class LeviathTurnTests
     [Fact]
     public void TsunamiReachesTheNextLandBehindAFloodedOneAndNothingOutOfReach()
     {
-        Table table = LeviathsTurn(m => { m.myGameStates.leviathPosition = 8; m.myGameStates.leviathEnergy = 3; m.myGameStates.landFlooded[0] = true; });
+        Table table = TableHelpers.LeviathsTurn(m => { m.myGameStates.leviathPosition = 8; m.myGameStates.leviathEnergy = 3; m.myGameStates.landFlooded[0] = true; });
         table.Play("press TsunamiButton", "click LandGrid0", "click LandGrid1");
         Assert.Equal(new[] { true, true, false, false, false }, table.Manager.myGameStates.landFlooded);
 
-        table = LeviathsTurn(m => m.myGameStates.leviathEnergy = 3);
+        table = TableHelpers.LeviathsTurn(m => m.myGameStates.leviathEnergy = 3);
         table.Play("press TsunamiButton");
         Assert.Equal("攻撃できる陸地がありません / やり直してください", Explain(table));
         table.Play("press ResetButton");
@@ -113,13 +103,13 @@ public class LeviathTurnTests
     [Fact]
     public void ShortEnergyTurnsOffTsunamiAndMoveAndNoShipInReachCannotBePreyedOn()
     {
-        Table table = LeviathsTurn(m => m.myGameStates.leviathEnergy = 1);
+        Table table = TableHelpers.LeviathsTurn(m => m.myGameStates.leviathEnergy = 1);
         Assert.Equal("button TsunamiButton is not interactable\n", table.Run("press TsunamiButton"));
         Assert.Equal("button MoveButton is not interactable\n", table.Run("press MoveButton"));
         table.Play("press PredateButton");
         Assert.Equal("捕食できる船がありません / やり直してください", Explain(table));
 
-        table = LeviathsTurn(m => m.myGameStates.leviathEnergy = 2);
+        table = TableHelpers.LeviathsTurn(m => m.myGameStates.leviathEnergy = 2);
         Assert.Equal("button TsunamiButton is not interactable\n", table.Run("press TsunamiButton"));
         Assert.Contains("レヴィアスの移動先を指定してください(残3回)", table.Play("press MoveButton"));
     }
@@ -127,7 +117,7 @@ public class LeviathTurnTests
     [Fact]
     public void AncientMemoryPlaysTheTopAwakeningCard()
     {
-        Table table = LeviathsTurn(m => { m.myGameStates.cardPosition[38] = 11; OnTopOfAwakeningPile(m.myGameStates, 60); });
+        Table table = TableHelpers.LeviathsTurn(m => { m.myGameStates.cardPosition[38] = 11; OnTopOfAwakeningPile(m.myGameStates, 60); });
         table.Play("click 1stAncientMemory");
         Assert.Equal("古代の記憶を使いますか？この行動はやり直せません", Explain(table));
         table.Play("press UseCardButton");
@@ -145,7 +135,7 @@ public class LeviathTurnTests
     [Fact]
     public void VolcanusResonancePlaysTwoAwakeningCardsInTheOrderChosen()
     {
-        Table table = LeviathsTurn(m => { m.myGameStates.cardPosition[41] = 12; OnTopOfAwakeningPile(m.myGameStates, 51); OnTopOfAwakeningPile(m.myGameStates, 60); });
+        Table table = TableHelpers.LeviathsTurn(m => { m.myGameStates.cardPosition[41] = 12; OnTopOfAwakeningPile(m.myGameStates, 51); OnTopOfAwakeningPile(m.myGameStates, 60); });
         table.Play("click 2ndVolcanusResonance", "press UseCardButton");
         Assert.Equal("先に使用する覚醒カードを選んでください", Explain(table));
         Assert.Equal(3, table.Manager.myGameStates.leviathEnergy);
@@ -168,7 +158,7 @@ public class LeviathTurnTests
     [Fact]
     public void SevenSunsSetsTheEnergyToSeven()
     {
-        Table table = LeviathsTurn(m => m.myGameStates.cardPosition[48] = 13);
+        Table table = TableHelpers.LeviathsTurn(m => m.myGameStates.cardPosition[48] = 13);
         table.Play("click 3rdSevenSuns", "press UseCardButton", "press ConfirmButton");
         Assert.Equal(7, table.Manager.myGameStates.leviathEnergy);
         Assert.Equal(-1, table.Manager.myGameStates.cardPosition[48]);
@@ -180,7 +170,7 @@ public class LeviathTurnTests
     [InlineData(5, false, "エネルギーが足りません / やり直してください")]
     public void ShigaranamiFloodsALandThroughItsLeveeForSixEnergy(int energy, bool used, string explain)
     {
-        Table table = LeviathsTurn(m => { m.myGameStates.cardPosition[50] = 13; m.myGameStates.leviathEnergy = energy; m.myGameStates.leviathPosition = 21; m.myGameStates.LeveeTilePosition[0] = 41; });
+        Table table = TableHelpers.LeviathsTurn(m => { m.myGameStates.cardPosition[50] = 13; m.myGameStates.leviathEnergy = energy; m.myGameStates.leviathPosition = 21; m.myGameStates.LeveeTilePosition[0] = 41; });
         table.Play("click 3rdSHIGARANAMI");
         Assert.Equal(used ? "超臨界水流シガラナミを使いますか？" : explain, Explain(table));
         table.Run("press UseCardButton");
@@ -195,7 +185,7 @@ public class LeviathTurnTests
     [Fact]
     public void OnAMineTheLeviathTakesOneForcedStepOffMines()
     {
-        Table table = LeviathsTurn(m => { m.myGameStates.turnOrder.Push(6); m.myGameStates.leviathPosition = 20; m.myGameStates.mineTilePosition[1] = 21; });
+        Table table = TableHelpers.LeviathsTurn(m => { m.myGameStates.turnOrder.Push(6); m.myGameStates.leviathPosition = 20; m.myGameStates.mineTilePosition[1] = 21; });
         Assert.Equal("機雷に接触しました / レヴィアスの移動先を指定してください", Explain(table, "LeviathOnMineTurnCockpit"));
         table.Play("click SeaGrid21", "click SeaGrid28");
         Assert.Equal(28, table.Manager.myGameStates.leviathPosition);
@@ -209,7 +199,7 @@ public class LeviathTurnTests
     // an awakening card (怪獣覚醒) was drawn: the Leviath draws from the awakening pile and plays it
     static Table Awakening(int card, Action<GameStates> arrange = null)
     {
-        Table table = LeviathsTurn(m =>
+        Table table = TableHelpers.LeviathsTurn(m =>
         {
             m.myGameStates.cardPosition[23] = 10;
             m.myGameStates.turnOrder.Push(7);

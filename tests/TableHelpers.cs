@@ -1,4 +1,5 @@
 // Drives a table through the example's host, as its users do: the scene it builds and the commands it reads.
+using System;
 using System.Linq;
 using Xunit;
 
@@ -23,6 +24,16 @@ static class TableHelpers
     }
 
     // no script may throw on the way
+    // the Leviath's normal turn at Alice's screen, in a position arranged as a game could have it
+    public static Table LeviathsTurn(Action<GameStateManager> arrange)
+    {
+        Table table = AtBobsTurn(floods: 0);
+        table.Manager.myGameStates.turnOrder.Pop();
+        arrange(table.Manager);
+        table.Play("as Alice");
+        return table;
+    }
+
     public static string Play(this Table table, params string[] commands)
     {
         string said = string.Concat(commands.Select(table.Run));
