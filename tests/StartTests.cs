@@ -36,7 +36,16 @@ public class StartTests
     public void EachScreenShowsWhatItsSeatMaySee()
     {
         Table table = TableHelpers.AtBobsTurn();
+        GameStates state = table.Manager.myGameStates;
+        state.cardPosition[38] = 11;
+        table.Play("as Alice");
         Assert.Equal("Bob [BoldAndItalic]", table.Text("PlayerBoard1/PlayerName1"));
+        Assert.EndsWith("x0.50 up", table.Piece("EnergyTile1"));
+        Assert.EndsWith("x0.00 up", table.Piece("EnergyTile2"));
+        int flooded = System.Array.IndexOf(state.landFlooded, true);
+        Assert.All(Enumerable.Range(0, 5), i => Assert.EndsWith(i == flooded ? "x0.33 up" : "x0.00 up", table.Piece("FloodTile" + i)));
+        Assert.Equal(table.Position("SeaGrid4").Replace(" 0.00)", " -1.00)"), table.Position("ShipIcon1"));
+        Assert.EndsWith("up", table.Piece("1stAncientMemory"));
         Assert.EndsWith("up", table.Piece("LeviathIcon"));
         Assert.Contains("(-5.20, 0.00, -1.00)", table.Piece("LeviathIcon"));
         Assert.All(Enumerable.Range(0, 5), i => Assert.EndsWith("down", table.Piece("LeveeTile" + i)));
@@ -45,7 +54,7 @@ public class StartTests
         string hidden = table.Piece("LeviathIcon");
         Assert.EndsWith("down", hidden);
         Assert.All(Enumerable.Range(0, 5), i => Assert.EndsWith("up", table.Piece("LeveeTile" + i)));
-        GameStates state = table.Manager.myGameStates;
+        Assert.EndsWith("down", table.Piece("1stAncientMemory"));
         for (int card = 0; card < state.cardPosition.Length; card++)
         {
             if (state.cardPosition[card] > 50 && state.cardPosition[card] < 55)
