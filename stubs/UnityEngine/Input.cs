@@ -64,8 +64,6 @@ namespace UnityEngine
     public enum FontStyle
     {
         Normal,
-        Bold,
-        Italic,
         BoldAndItalic
     }
 }

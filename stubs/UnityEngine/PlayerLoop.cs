@@ -13,7 +13,7 @@ namespace UnityEngine
 {
     public static class PlayerLoop
     {
-        const BindingFlags Fields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+        const BindingFlags Declared = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
         static List<GameObject> myObjects = new List<GameObject>();
         static List<(MonoBehaviour owner, IEnumerator routine, int frame)> myCoroutines = new List<(MonoBehaviour, IEnumerator, int)>();
@@ -116,7 +116,7 @@ namespace UnityEngine
         {
             for (; type != null && type != typeof(MonoBehaviour); type = type.BaseType)
             {
-                MethodInfo method = type.GetMethod(methodName, Fields, null, Type.EmptyTypes, null);
+                MethodInfo method = type.GetMethod(methodName, Declared, null, Type.EmptyTypes, null);
                 if (method != null)
                 {
                     return method;
@@ -180,7 +180,7 @@ namespace UnityEngine
             {
                 for (Type type = pair.Key.GetType(); type != typeof(Component); type = type.BaseType)
                 {
-                    foreach (FieldInfo field in type.GetFields(Fields))
+                    foreach (FieldInfo field in type.GetFields(Declared))
                     {
                         if (field.IsPublic || field.IsDefined(typeof(SerializeField)))
                         {
