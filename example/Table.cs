@@ -75,7 +75,7 @@ public class Table
 
     string Click(string name)
     {
-        GameObject target = PlayerLoop.SceneObjects.LastOrDefault(g => g.name == name && g.activeInHierarchy);
+        GameObject target = ShownObjects.LastOrDefault(g => g.name == name);
         if (target == null)
         {
             return "no object " + name + " is shown\n";
@@ -143,8 +143,9 @@ public class Table
         return changed.ToString();
     }
 
-    IEnumerable<T> Shown<T>() =>
-        PlayerLoop.SceneObjects.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<T>()).Where(c => c != null);
+    static IEnumerable<GameObject> ShownObjects => PlayerLoop.SceneObjects.Where(g => g.activeInHierarchy);
+
+    static IEnumerable<T> Shown<T>() => ShownObjects.Select(g => g.GetComponent<T>()).Where(c => c != null);
 
     static string TextName(Text text) => text.transform.parent == null ? text.name : text.transform.parent.name + "/" + text.name;
 
