@@ -15,13 +15,13 @@ public static class Program
             {
                 names.Add(args[i]);
             }
-            else if (i + 1 >= args.Length || !int.TryParse(args[++i], out int value))
+            else if (i + 1 >= args.Length || !int.TryParse(args[i + 1], out int value))
             {
-                return Usage(args[i - 1] + " takes a number");
+                return Usage(args[i] + " takes a number");
             }
             else
             {
-                options[args[i - 1]] = value;
+                options[args[i++]] = value;
             }
         }
         if (names.Count < 2 || names.Count > 5)
@@ -31,6 +31,10 @@ public static class Program
         if (options["--leviath"] < 0 || options["--leviath"] >= names.Count)
         {
             return Usage("--leviath is the index of a named player");
+        }
+        if (options["--floods"] > 5)
+        {
+            return Usage("--floods is 0 to 5, one per land");
         }
         var table = new Table(names, options["--seed"], options["--mines"], options["--floods"], options["--leviath"]);
         Console.WriteLine(string.Join(", ", names) + " are in the room; this screen is " + names[0] + "'s");
