@@ -117,17 +117,25 @@ public class LeviathTurnTests
     [Fact]
     public void AncientMemoryPlaysTheTopAwakeningCard()
     {
-        Table table = TableHelpers.LeviathsTurn(m => { m.myGameStates.cardPosition[38] = 11; OnTopOfAwakeningPile(m.myGameStates, 60); });
+        int material = 0;
+        Table table = TableHelpers.LeviathsTurn(m =>
+        {
+            m.myGameStates.cardPosition[38] = 11;
+            OnTopOfAwakeningPile(m.myGameStates, 57);
+            material = m.myGameStates.LeveeTilePosition[2];
+            m.myGameStates.LeveeTilePosition[2] = 41;
+        });
         table.Play("click 1stAncientMemory");
         Assert.Equal("古代の記憶を使いますか？この行動はやり直せません", Explain(table));
         table.Play("press UseCardButton");
-        Assert.Equal("エネルギーを2得ました / 行動を確定してください", Explain(table, "AncientMemoryCockpit"));
-        table.Play("press ConfirmButton");
+        Assert.Equal("資材エリアに戻す堤防を選択してください", Explain(table, "AncientMemoryCockpit"));
+        Assert.Equal("no button ConfirmButton is shown\n", table.Run("press ConfirmButton"));
+        table.Play("click LeveeTile2", "press ConfirmButton");
         GameStates state = table.Manager.myGameStates;
-        Assert.Equal(5, state.leviathEnergy);
+        Assert.Equal(material, state.LeveeTilePosition[2]);
         Assert.Equal(-1, state.cardPosition[38]);
-        Assert.Equal(-1, state.cardPosition[60]);
-        Assert.EndsWith("\nレヴィアスは古代の記憶を使った\n魚群捕食によりレヴィアスはエネルギーを2得た", state.LogText);
+        Assert.Equal(-1, state.cardPosition[57]);
+        Assert.EndsWith("\nレヴィアスは古代の記憶を使った\nボルカルス地震により堤防が無くなった", state.LogText);
         Assert.Equal(2, state.turnOrder.Peek());
         Assert.DoesNotContain("Cockpit(Clone)", table.Run("screen"));
     }
