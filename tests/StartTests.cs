@@ -29,7 +29,11 @@ public class StartTests
         Assert.Null(table.Manager.myTurnCockpit);
         Assert.Contains("LeviathFirstTurnCockpit(Clone)/ToDoExplain: レヴィアスの初期位置", table.Play("as Bob"));
         Assert.DoesNotContain("Cockpit", table.Play("as Carol"));
-        Assert.DoesNotContain("Cockpit(Clone)", table.Run("screen"));
+        string screen = table.Run("screen");
+        Assert.DoesNotContain("Cockpit(Clone)", screen);
+        Assert.Contains("PlayerBoard2 ", screen);
+        Assert.DoesNotContain("PlayerBoard3", screen);
+        Assert.DoesNotContain("PlayerBoard4", screen);
     }
 
     [Fact]

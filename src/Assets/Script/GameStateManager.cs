@@ -344,7 +344,7 @@ public class GameStateManager : MonoBehaviourPunCallbacksLeviathUtilities
         {
             playerName[i].text = myGameStates.memberName[i];
             playerName[i].fontStyle = FontStyle.Normal;
-            if(i < myGameStates.memberID.Length)
+            if(myGameStates.memberID[i] != -1)
             {
                 playerBoard[i].SetActive(true);
             }
