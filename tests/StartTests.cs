@@ -17,7 +17,7 @@ public class StartTests
         int flooded = System.Array.IndexOf(state.landFlooded, true);
         Assert.Single(state.landFlooded, true);
         Assert.Equal(31, state.LeveeTilePosition[flooded]);
-        Assert.Equal(new[] { 11, 12, 13, 14 }, state.LeveeTilePosition.Where(p => p != 31).OrderBy(p => p));
+        Assert.Equal(new[] { 11, 12, 13, 15 }, state.LeveeTilePosition.Where(p => p != 31).OrderBy(p => p));
         Assert.Equal(new[] { 51, 52, 61, 62 }, state.cardPosition.Where(p => p > 50 && p < 100).OrderBy(p => p));
         Assert.Equal(31, state.cardPosition.Count(p => p > 100));
         Assert.Equal("残31枚", table.Text("GameUI/DeckLeftNum"));
@@ -34,6 +34,14 @@ public class StartTests
         Assert.Contains("PlayerBoard2 ", screen);
         Assert.DoesNotContain("PlayerBoard3", screen);
         Assert.DoesNotContain("PlayerBoard4", screen);
+    }
+
+    [Fact]
+    public void EveryLandCanBeTheOneFloodedAtTheStart()
+    {
+        var flooded = Enumerable.Range(1, 20).Select(seed =>
+            System.Array.IndexOf(TableHelpers.Start(floods: 1, seed: seed).Manager.myGameStates.landFlooded, true));
+        Assert.Equal(new[] { 0, 1, 2, 3, 4 }, flooded.Distinct().OrderBy(land => land));
     }
 
     [Fact]

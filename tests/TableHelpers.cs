@@ -43,7 +43,7 @@ static class TableHelpers
 
     // "NAME (x, y, z) xSCALE up|down" as the screen shows it
     public static string Piece(this Table table, string name) =>
-        table.Run("screen").Split('\n').Single(line => line.StartsWith(name + " ("));
+        table.Run("screen").Split('\n').Single(line => line.StartsWith(name + " (") && line.LastIndexOf(" (") == name.Length);
 
     public static string Position(this Table table, string name) =>
         table.Piece(name).Substring(name.Length + 1).Split(" x")[0];

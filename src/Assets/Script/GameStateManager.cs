@@ -277,7 +277,7 @@ public class GameStateManager : MonoBehaviourPunCallbacksLeviathUtilities
         }
         for (int i = length-1; i > 0; i--)
         {
-            int temp = Random.Range(0,i);
+            int temp = Random.Range(0,i + 1);
             int valueToChange = intArray[i];
             intArray[i] = intArray[temp];
             intArray[temp] = valueToChange;
