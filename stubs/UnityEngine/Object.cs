@@ -101,6 +101,7 @@ namespace UnityEngine
     public class MonoBehaviour : Component
     {
         public void StartCoroutine(System.Collections.IEnumerator routine) => PlayerLoop.StartCoroutine(this, routine);
+        public void StopAllCoroutines() => PlayerLoop.StopCoroutines(this);
     }
 
     [System.AttributeUsage(System.AttributeTargets.Field)]

@@ -132,6 +132,11 @@ namespace UnityEngine
             Step(coroutine);
         }
 
+        internal static void StopCoroutines(MonoBehaviour owner)
+        {
+            myCoroutines.RemoveAll(c => c.owner == owner);
+        }
+
         static void Step((MonoBehaviour owner, IEnumerator routine, int frame) coroutine)
         {
             bool more = false;

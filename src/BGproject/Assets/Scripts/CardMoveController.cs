@@ -66,6 +66,7 @@ public class CardMoveController : MonoBehaviour
         deltaSca = destinateScale - previousScale;//移動総距離を算出
         
         processingTime = 0; //アニメーション経過時間のリセット
+        StopAllCoroutines();
         StartCoroutine (TransformUpdate()); // アニメーションを更新して、1フレームづつ移動させる
 	}
 }

@@ -38,6 +38,7 @@ public class MineMoveController : MonoBehaviour
         deltaPos = destinatePostion - previousPostion; //移動総距離を算出
         deltaAng = destinateEulerAngle - previousEulerAngle;
         processingTime = 0; //アニメーション経過時間のリセット
+        StopAllCoroutines();
         StartCoroutine (TransformUpdate()); // アニメーションを更新して、1フレームづつ移動させる
 	}
 }
