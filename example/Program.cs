@@ -32,7 +32,7 @@ public static class Program
         {
             return Usage("--leviath is the index of a named player");
         }
-        if (options["--floods"] > 5)
+        if (options["--floods"] < 0 || options["--floods"] > 5)
         {
             return Usage("--floods is 0 to 5, one per land");
         }
