@@ -117,31 +117,31 @@ public class GameStateManager : MonoBehaviourPunCallbacksLeviathUtilities
         IndexArgu = ShuffleArray(11);
         for(int i = 0; i < IndexArgu.Length; i++)
         {
-            myGameStates.cardPosition[i + 101 - 76] = IndexArgu[i] + 101;
+            myGameStates.cardPosition[i + 25] = IndexArgu[i] + 101;
         }
         {
             int temp = Random.Range(0,2);
             if(temp == 0)
             {
-                myGameStates.cardPosition[114 - 66] = 114;
+                myGameStates.cardPosition[48] = 114;
             }
             else if (temp == 1)
             {
-                myGameStates.cardPosition[114 - 64] = 114;
+                myGameStates.cardPosition[50] = 114;
             }
         }
         IndexArgu = ShuffleArray(7);
         for(int i = 0; i < IndexArgu.Length; i++)
         {
-            myGameStates.cardPosition[i + 115-98] = IndexArgu[i] + 115;
+            myGameStates.cardPosition[i + 17] = IndexArgu[i] + 115;
         }
-        myGameStates.cardPosition[123-82] = 123;
+        myGameStates.cardPosition[41] = 123;
         IndexArgu = ShuffleArray(5);
         for(int i = 0; i < IndexArgu.Length; i++)
         {
-            myGameStates.cardPosition[i + 124-113] = IndexArgu[i] + 124;
+            myGameStates.cardPosition[i + 11] = IndexArgu[i] + 124;
         }
-        myGameStates.cardPosition[130-92] = 130;
+        myGameStates.cardPosition[38] = 130;
         IndexArgu = ShuffleArray(6 + playerMemberCountArgu);
         for(int i = 0; i < IndexArgu.Length; i++)
         {
