@@ -532,46 +532,46 @@ public class GameStateManager : MonoBehaviourPunCallbacksLeviathUtilities
         }
         deckLeftNum.text = "残"+ deckCountArgu + "枚";
 
-        int[] evenArrayArgu = {-1,-1,-1,-1};
-        int[] oddArrayArgu = {-1,-1,-1,-1};
-        int[] manyArrayArgu = {-1,-1,-1,-1};
+        int[] firstCardArrayArgu = {-1,-1,-1,-1};
+        int[] secondCardArrayArgu = {-1,-1,-1,-1};
+        int[] thirdCardArrayArgu = {-1,-1,-1,-1};
         for (int i = 0; i < myGameStates.cardPosition.Length; i++)
         {
             if(myGameStates.cardPosition[i] == (50 + 1))
             {
-                evenArrayArgu[0] = i;
+                firstCardArrayArgu[0] = i;
             }
             if(myGameStates.cardPosition[i] == (50 + 2))
             {
-                oddArrayArgu[0] = i;
+                secondCardArrayArgu[0] = i;
             }
             if(myGameStates.cardPosition[i] == (50 + 3))
             {
-                manyArrayArgu[0] = i;
+                thirdCardArrayArgu[0] = i;
             }
             if(myGameStates.cardPosition[i] == (50 + 10 + 1))
             {
-                evenArrayArgu[1] = i;
+                firstCardArrayArgu[1] = i;
             }
             if(myGameStates.cardPosition[i] == (50 + 10 + 2))
             {
-                oddArrayArgu[1] = i;
+                secondCardArrayArgu[1] = i;
             }
             if(myGameStates.cardPosition[i] == (50 + 20 + 1))
             {
-                evenArrayArgu[2] = i;
+                firstCardArrayArgu[2] = i;
             }
             if(myGameStates.cardPosition[i] == (50 + 20 + 2))
             {
-                oddArrayArgu[2] = i;
+                secondCardArrayArgu[2] = i;
             }
             if(myGameStates.cardPosition[i] == (50 + 30 + 1))
             {
-                evenArrayArgu[3] = i;
+                firstCardArrayArgu[3] = i;
             }
             if(myGameStates.cardPosition[i] == (50 + 30 + 2))
             {
-                oddArrayArgu[3] = i;
+                secondCardArrayArgu[3] = i;
             }
         }
         for(int i = 0; i < (MaxPlayers - 1); i++)
@@ -591,15 +591,15 @@ public class GameStateManager : MonoBehaviourPunCallbacksLeviathUtilities
                 scaleArray[j] = Vector3.Scale(scaleArray[j], playerBoard[i+1].transform.localScale);
             }
             int manyInt = 0;
-            if(evenArrayArgu[i] != -1)
+            if(firstCardArrayArgu[i] != -1)
             {
                 manyInt++;
             }
-            if (oddArrayArgu[i] != -1)
+            if (secondCardArrayArgu[i] != -1)
             {
                 manyInt++;
             }
-            if (manyArrayArgu[i] != -1)
+            if (thirdCardArrayArgu[i] != -1)
             {
                 manyInt++;
             }
@@ -607,44 +607,44 @@ public class GameStateManager : MonoBehaviourPunCallbacksLeviathUtilities
             {
                 if(manyInt == 1)
                 {// center
-                    if (evenArrayArgu[i] != -1)
+                    if (firstCardArrayArgu[i] != -1)
                     {
-                        myCard[evenArrayArgu[i]].CardMove(vecArray[2], scaleArray[2], mySeatNumArgu == i+1);
+                        myCard[firstCardArrayArgu[i]].CardMove(vecArray[2], scaleArray[2], mySeatNumArgu == i+1);
                     }
-                    else if(oddArrayArgu[i] != -1)
+                    else if(secondCardArrayArgu[i] != -1)
                     {
-                        myCard[oddArrayArgu[i]].CardMove(vecArray[2], scaleArray[2], mySeatNumArgu == i+1);
+                        myCard[secondCardArrayArgu[i]].CardMove(vecArray[2], scaleArray[2], mySeatNumArgu == i+1);
                     }
                     else
-                    {//manys
-                        myCard[manyArrayArgu[i]].CardMove(vecArray[2], scaleArray[2], mySeatNumArgu == i+1);
+                    {//third
+                        myCard[thirdCardArrayArgu[i]].CardMove(vecArray[2], scaleArray[2], mySeatNumArgu == i+1);
                     }
                 }
                 else if(manyInt == 2)
                 {
-                    if (evenArrayArgu[i] != -1)
+                    if (firstCardArrayArgu[i] != -1)
                     {
-                        myCard[evenArrayArgu[i]].CardMove(vecArray[1], scaleArray[1], mySeatNumArgu == i+1);
-                        if(oddArrayArgu[i] != -1)
-                        {//odd
-                            myCard[oddArrayArgu[i]].CardMove(vecArray[3], scaleArray[3], mySeatNumArgu == i+1);
+                        myCard[firstCardArrayArgu[i]].CardMove(vecArray[1], scaleArray[1], mySeatNumArgu == i+1);
+                        if(secondCardArrayArgu[i] != -1)
+                        {//second
+                            myCard[secondCardArrayArgu[i]].CardMove(vecArray[3], scaleArray[3], mySeatNumArgu == i+1);
                         }
                         else
-                        {//many
-                            myCard[manyArrayArgu[i]].CardMove(vecArray[3], scaleArray[3], mySeatNumArgu == i+1);
+                        {//third
+                            myCard[thirdCardArrayArgu[i]].CardMove(vecArray[3], scaleArray[3], mySeatNumArgu == i+1);
                         }
                     }
                     else
                     {
-                        myCard[oddArrayArgu[i]].CardMove(vecArray[1], scaleArray[1], mySeatNumArgu == i+1);
-                        myCard[manyArrayArgu[i]].CardMove(vecArray[3], scaleArray[3], mySeatNumArgu == i+1);
+                        myCard[secondCardArrayArgu[i]].CardMove(vecArray[1], scaleArray[1], mySeatNumArgu == i+1);
+                        myCard[thirdCardArrayArgu[i]].CardMove(vecArray[3], scaleArray[3], mySeatNumArgu == i+1);
                     }
                 }
                 else if (manyInt == 3)
                 {
-                    myCard[evenArrayArgu[i]].CardMove(vecArray[0], scaleArray[0], mySeatNumArgu == i+1);
-                    myCard[oddArrayArgu[i]].CardMove(vecArray[2], scaleArray[2], mySeatNumArgu == i+1);
-                    myCard[manyArrayArgu[i]].CardMove(vecArray[4], scaleArray[4], mySeatNumArgu == i+1);
+                    myCard[firstCardArrayArgu[i]].CardMove(vecArray[0], scaleArray[0], mySeatNumArgu == i+1);
+                    myCard[secondCardArrayArgu[i]].CardMove(vecArray[2], scaleArray[2], mySeatNumArgu == i+1);
+                    myCard[thirdCardArrayArgu[i]].CardMove(vecArray[4], scaleArray[4], mySeatNumArgu == i+1);
                 }
             }
         }
