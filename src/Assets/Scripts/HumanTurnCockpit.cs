@@ -249,15 +249,15 @@ public class HumanTurnCockpit : MonoBehaviour
                     {
                         if (myCollider2D.name == "SeaGrid" + i)
                         {
-                            bool oBool = true;
+                            bool canMove = true;
                             foreach (int j in shipPosition)
                             {
                                 if (i == j)
                                 {
-                                    oBool = false;
+                                    canMove = false;
                                 }
                             }
-                            if (oBool)
+                            if (canMove)
                             {
                                 shipPosition[focusShipID] = i;
                                 myGameStateManager.SendAllGameStates();
