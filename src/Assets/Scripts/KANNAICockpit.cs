@@ -20,31 +20,31 @@ public class KANNAICockpit : MonoBehaviour
         mySelectCardID = selectCardIDArgu;
         phase = 0;
         selectMineID = -1;
-        bool exitAir = false;
-        bool exitMine = false;
+        bool existStandbyMine = false;
+        bool existMine = false;
 
         foreach (int temporaryMine in myHumanTurnCockpit.myGameStateManager.myGameStates.mineTilePosition)
         {
             if (temporaryMine == 0)
             {
-                exitAir = true;
+                existStandbyMine = true;
             }
             
             if (0 < temporaryMine && temporaryMine < 33)
             {
-                exitMine = true;
+                existMine = true;
             }
         }
 
-        if (exitAir & exitMine)
+        if (existStandbyMine & existMine)
         {
             myTodoExplain.text = "超音波機雷を使用する船または機雷を選んでください";
         }
-        else if (exitAir)
+        else if (existStandbyMine)
         {
             myTodoExplain.text = "超音波機雷を使用する船を選んでください";
         }
-        else if (exitMine)
+        else if (existMine)
         {
             myTodoExplain.text = "機雷を選んでください";
 

@@ -163,17 +163,17 @@ public class NewBehaviourAwakeningCards : MonoBehaviour
     public void ExtremeTidesFunction()
     {
         awakeningGameStateManager.SendAllGameStates();
-        bool exitMine = false;
+        bool existMine = false;
 
         foreach (int mineGrid in awakeningGameStateManager.myGameStates.mineTilePosition)
         {
             if (0 < mineGrid && mineGrid < 33)
             {
-                exitMine = true;
+                existMine = true;
             }
         }
 
-        if (exitMine)
+        if (existMine)
         {
             controlPhase = 2;
             extremeTidesSelectedMineID = -1;

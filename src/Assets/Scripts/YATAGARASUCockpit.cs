@@ -57,13 +57,13 @@ public class YATAGARASUCockpit : MonoBehaviour
                 string selectGridName = myHumanTurnCockpit.myCollider2D.name;
                 if (selectedMineTileID == -1)
                 {
-                    int[] mineTuilPosition = myHumanTurnCockpit.myGameStateManager.myGameStates.mineTilePosition;
-                    for (int i = 0; i < mineTuilPosition.Length; i++)
+                    int[] mineTilePosition = myHumanTurnCockpit.myGameStateManager.myGameStates.mineTilePosition;
+                    for (int i = 0; i < mineTilePosition.Length; i++)
                     {
-                        if (selectGridName == "SeaGrid" + mineTuilPosition[i])
+                        if (selectGridName == "SeaGrid" + mineTilePosition[i])
                         {
                             selectedMineTileID = i;
-                            myTodoExplain.text = mineTuilPosition[selectedMineTileID] + "にある機雷の移動先を指定してください(残" + leftMoveNum + "回)";
+                            myTodoExplain.text = mineTilePosition[selectedMineTileID] + "にある機雷の移動先を指定してください(残" + leftMoveNum + "回)";
                             return;
                         }
                     }
