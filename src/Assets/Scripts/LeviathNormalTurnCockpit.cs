@@ -110,8 +110,7 @@ public class LeviathNormalTurnCockpit : MonoBehaviour
 
     private List<int> GetCanEatShipTilePos()
     {
-        var myAdjacent = myGameStateManager.GetAdjacentSeaGrids(myGameStateManager.myGameStates.leviathPosition);
-        List<int> tmpList = new List<int>(myAdjacent);
+        List<int> tmpList = new List<int>(myGameStateManager.GetAdjacentSeaGrids(myGameStateManager.myGameStates.leviathPosition));
         tmpList.Add(myGameStateManager.myGameStates.leviathPosition);
         var eatShips = new List<int>();
         foreach (int tmpGrid in myGameStateManager.myGameStates.shipPosition)
@@ -379,8 +378,7 @@ public class LeviathNormalTurnCockpit : MonoBehaviour
         {
             return;
         }
-        var myAdjacent = myGameStateManager.GetAdjacentSeaGrids(myGameStateManager.myGameStates.leviathPosition);
-        List<int> myCanmoveGrid = new List<int>(myAdjacent);
+        List<int> myCanmoveGrid = new List<int>(myGameStateManager.GetAdjacentSeaGrids(myGameStateManager.myGameStates.leviathPosition));
         foreach(int haveMineGrid in myGameStateManager.myGameStates.mineTilePosition)
         {
             if(myCanmoveGrid.Contains(haveMineGrid))
@@ -468,13 +466,13 @@ public class LeviathNormalTurnCockpit : MonoBehaviour
         {
             myGameStateManager.myGameStates.leviathEnergy = 7;
         }
-        var AddAwakeningCard = myGameStateManager.myGameStates.cardPosition;
-        AddAwakeningCard[this.selectedCardID] = -1;
+        var cardPosition = myGameStateManager.myGameStates.cardPosition;
+        cardPosition[this.selectedCardID] = -1;
 
         int latestAddedAwakeningCardID = 51;
-        for(int i = 51; i < AddAwakeningCard.Length; i++)
+        for(int i = 51; i < cardPosition.Length; i++)
         {
-            if (AddAwakeningCard[latestAddedAwakeningCardID] < AddAwakeningCard[i])
+            if (cardPosition[latestAddedAwakeningCardID] < cardPosition[i])
             {
                 latestAddedAwakeningCardID = i;
             }
@@ -502,22 +500,22 @@ public class LeviathNormalTurnCockpit : MonoBehaviour
             myGameStateManager.myGameStates.leviathEnergy = 7;
         }
 
-        var AddAwakeningCard = myGameStateManager.myGameStates.cardPosition;
-        AddAwakeningCard[this.selectedCardID] = -1;
+        var cardPosition = myGameStateManager.myGameStates.cardPosition;
+        cardPosition[this.selectedCardID] = -1;
 
         int latestAddedAwakeningCardID = 51;
-        for(int i = 51; i < AddAwakeningCard.Length; i++)
+        for(int i = 51; i < cardPosition.Length; i++)
         {
-            if (AddAwakeningCard[latestAddedAwakeningCardID] < AddAwakeningCard[i])
+            if (cardPosition[latestAddedAwakeningCardID] < cardPosition[i])
             {
                 latestAddedAwakeningCardID = i;
             }
         }
         myGameStateManager.myGameStates.cardPosition[latestAddedAwakeningCardID] = 8;
         latestAddedAwakeningCardID = 51;
-        for(int i = 51; i < AddAwakeningCard.Length; i++)
+        for(int i = 51; i < cardPosition.Length; i++)
         {
-            if (AddAwakeningCard[latestAddedAwakeningCardID] < AddAwakeningCard[i])
+            if (cardPosition[latestAddedAwakeningCardID] < cardPosition[i])
             {
                 latestAddedAwakeningCardID = i;
             }
@@ -578,8 +576,7 @@ public class LeviathNormalTurnCockpit : MonoBehaviour
             }
         }
 
-        var myAdjacent = myGameStateManager.GetAdjacentSeaGrids(myGameStateManager.myGameStates.leviathPosition);
-        List<int> tmpList = new List<int>(myAdjacent);
+        List<int> tmpList = new List<int>(myGameStateManager.GetAdjacentSeaGrids(myGameStateManager.myGameStates.leviathPosition));
         tmpList.Add(myGameStateManager.myGameStates.leviathPosition);
         int reachNum = 0;
         for(int i = 0; i < myGameStateManager.myGameStates.shipPosition.Length; i++)
