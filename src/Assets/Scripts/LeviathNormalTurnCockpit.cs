@@ -299,42 +299,42 @@ public class LeviathNormalTurnCockpit : MonoBehaviour
     // カードを選択したときの処理
     private void SlectEvolveCardFunction(string selectedObjectNameArgu)
     {
-        foreach (int tmpGrid in myHandCardList)
+        foreach (int tmpCardID in myHandCardList)
         {
-            if(myGameStateManager.GetCardName(tmpGrid) == selectedObjectNameArgu)
+            if(myGameStateManager.GetCardName(tmpCardID) == selectedObjectNameArgu)
             {
                 this.controllPhase = -1;
 
                 // selectedcardを更新
-                this.selectedCardID = tmpGrid;
+                this.selectedCardID = tmpCardID;
 
                 // カードを使用済みにする
-                myGameStateManager.myGameStates.cardPosition[tmpGrid] = 10;
+                myGameStateManager.myGameStates.cardPosition[tmpCardID] = 10;
                 myGameStateManager.SendAllGameStates();
 
                 // boxの切り替え
                 this.myActButtons.SetActive(false);
                 this.resetButton.gameObject.SetActive(true);
                 this.useCardButton.gameObject.SetActive(true);
-                this.toDoExplain.text = myGameStateManager.GetCardAlias(tmpGrid) + "を使いますか？";
+                this.toDoExplain.text = myGameStateManager.GetCardAlias(tmpCardID) + "を使いますか？";
 
-                if(tmpGrid == 38 || tmpGrid == 41 || tmpGrid == 47 || tmpGrid == 49)
+                if(tmpCardID == 38 || tmpCardID == 41 || tmpCardID == 47 || tmpCardID == 49)
                 {
                     this.toDoExplain.text += "この行動はやり直せません";
                 }
 
                 // エネルギーが足りない時の処理
-                if(tmpGrid == 44 && myGameStateManager.myGameStates.leviathEnergy < 4)
+                if(tmpCardID == 44 && myGameStateManager.myGameStates.leviathEnergy < 4)
                 {
                     this.toDoExplain.text = "エネルギーが足りません\nやり直してください";
                     this.useCardButton.gameObject.SetActive(false);
                 }
-                if(tmpGrid == 49 && myGameStateManager.myGameStates.leviathEnergy < 2)
+                if(tmpCardID == 49 && myGameStateManager.myGameStates.leviathEnergy < 2)
                 {
                     this.toDoExplain.text = "エネルギーが足りません\nやり直してください";
                     this.useCardButton.gameObject.SetActive(false);
                 }
-                if(tmpGrid == 50 && myGameStateManager.myGameStates.leviathEnergy < 6)
+                if(tmpCardID == 50 && myGameStateManager.myGameStates.leviathEnergy < 6)
                 {
                     this.toDoExplain.text = "エネルギーが足りません\nやり直してください";
                     this.useCardButton.gameObject.SetActive(false);
