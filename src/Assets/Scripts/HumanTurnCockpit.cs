@@ -154,7 +154,7 @@ public class HumanTurnCockpit : MonoBehaviour
     private void UseNetworkedSONAR()
     {
         myGameStateManager.myGameStates.LogText += "\nネットワーク･ソナーを使った";
-        bool ariaIncludeBattleship = false;
+        bool ariaIncludeLeviath = false;
         List<string> message = new List<string>();
         foreach (int i in myGameStateManager.myGameStates.shipPosition)
         {
@@ -167,11 +167,11 @@ public class HumanTurnCockpit : MonoBehaviour
             if (list.Contains(myGameStateManager.myGameStates.leviathPosition))
             {
                 myGameStateManager.myGameStates.LogText += "\n海域[" + string.Join(",", list) + "]にてソナーに反応在り";
-                ariaIncludeBattleship = true;
+                ariaIncludeLeviath = true;
                 break;
             }
         }
-        if (!ariaIncludeBattleship)
+        if (!ariaIncludeLeviath)
         {
             myGameStateManager.myGameStates.LogText += "\n海域" + string.Join(",", message) + "にてソナーに反応無し";
         }
