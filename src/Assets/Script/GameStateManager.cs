@@ -289,10 +289,10 @@ public class GameStateManager : MonoBehaviourPunCallbacksLeviathUtilities
     public void UpdateGameUI()
     {
         int mySeatNum = -1;
-        int MyArgu = PhotonNetwork.LocalPlayer.ActorNumber;
+        int myActorNumberArgu = PhotonNetwork.LocalPlayer.ActorNumber;
         for(int i = 0; i < myGameStates.memberID.Length; i++)
         {
-            if(myGameStates.memberID[i] == MyArgu)
+            if(myGameStates.memberID[i] == myActorNumberArgu)
             {
                 mySeatNum = i;
             }
