@@ -49,14 +49,14 @@ public class CardMoveController : MonoBehaviour
         }
     }
 
-	public void CardMove(Vector3 pos, Vector3 sca, bool front)
+	public void CardMove(Vector3 pos, Vector3 sca, bool faceUp)
     {
         previousPostion = this.transform.position;//移動の最初のポイント
         previousEulerAngle = this.transform.localEulerAngles;//移動の最初のポイント
         previousScale = this.transform.localScale;//移動の最初のポイント
         destinatePostion = pos; //目標位置を設定
         destinateScale = sca; //目標位置を設定
-        if(front)
+        if(faceUp)
             destinateEulerAngle.y = 0; //目標位置を設定
         else
             destinateEulerAngle.y = 180; //目標位置を設定
